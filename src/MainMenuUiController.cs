@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class MainMenuUiController : MonoBehaviour {
+
+	public GameObject gunPopUp;
+
+	public void ClosePopUp () {
+		gunPopUp.SetActive (false);
+	}
+}
