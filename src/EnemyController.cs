@@ -26,6 +26,8 @@ public class EnemyController : MonoBehaviour {
 	void Start () { 
 		// Reads the static TotalEnemyLive, so it must be set before Start runs.
 		TotalEnemy = TotalEnemyLive;
+		EnemyAttachPos = GameObject.FindGameObjectsWithTag ("EnemyAttachPos");
+		InvokeRepeating ("EnemyIntialize", 0f, EnemyGenerateSpeed);
 	}
 	/// <summary>
 	/// Places one enemy at each attach point in order, then cancels its repeating calls after the
@@ -38,6 +40,7 @@ public class EnemyController : MonoBehaviour {
 			enemyObj.transform.localScale = Vector3.one;
 			enemyObj.transform.localEulerAngles = new Vector3( 0f , -170f , 0f );
 			enemyObj.transform.position = EnemyAttachPos[counter].transform.position; 
+			enemyObj.name = enemy_prefab.name + "_" + counter;
 
 		} else {
 			CancelInvoke();

@@ -21,6 +21,9 @@ public class Firing : MonoBehaviour {
 	void Update () {
 		if(Input.GetKeyDown(KeyCode.F))
 		{
+			EnemyCamera.isfirePressed = true;
+			shoot ();
+			MazzleImg_Enable ();
 		}
 	}
 	void shoot () {
