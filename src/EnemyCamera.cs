@@ -69,6 +69,7 @@ public class EnemyCamera : MonoBehaviour {
 					hit.collider.enabled  =false;
 					hit.collider.gameObject.GetComponent<Animator>().SetBool("canDie1",true);
 					hit.collider.gameObject.GetComponent<AudioSource>().Stop();
+					hit.collider.gameObject.GetComponent<CivilianController>().CancelInvoke("PlaySound");
 					
 					StartCoroutine(GameOver(hit.collider.gameObject));
 				}

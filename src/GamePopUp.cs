@@ -147,6 +147,7 @@ public class GamePopUp : MonoBehaviour {
 	}
 
 	public void GunEnableOrDisable(bool val){
+		FindObjectOfType<Firing> ().Gun.SetActive (val);
 	}
 
 	private void  show_ads () {
