@@ -52,11 +52,7 @@ public static class Program
 			else if (w.Length > 0)
 				Debug.Log("unknown command: " + line);
 		}
-		catch (ArgumentException)
-		{
-			Debug.Log("unknown command: " + line);
-		}
-		catch (FormatException)
+		catch (Exception e) when (e is ArgumentException || e is FormatException)
 		{
 			Debug.Log("unknown command: " + line);
 		}
