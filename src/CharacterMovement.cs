@@ -98,9 +98,7 @@ public class CharacterMovement : MonoBehaviour {
 	}
 	void SpecialSound(){
 
-		string str = gameObject.name;
-		string[] splitstring;
-		splitstring = str.Split('_');
+		string[] splitstring = gameObject.name.Split('_');
 
 		if(splitstring[0] =="1Enemy"){
 			print("Hey you sound plays ...............");
@@ -228,15 +226,10 @@ public class CharacterMovement : MonoBehaviour {
 	/// </summary>
 	void  EnemyDestroy (){
 
-		GameObject dieObj=gameObject; 
 		Destroy(gameObject);
-		string str = dieObj.name;
-		string[] splitstring;
-		splitstring = str.Split('_');
+		string[] splitstring = gameObject.name.Split('_');
 
-		int IntNO=System.Convert.ToInt16(splitstring[1]);
-
-		FindObjectOfType<GameSceneController>().UpdateTotalEnemiesDie(IntNO);
+		FindObjectOfType<GameSceneController>().UpdateTotalEnemiesDie(System.Convert.ToInt16(splitstring[1]));
 
 		print("1-GameSceneController.WavesCounter " + GameSceneController.WavesCounter);
 		// When the wave counter reaches zero the next batch of enemies is spawned.

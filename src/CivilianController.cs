@@ -83,12 +83,9 @@ public class CivilianController : MonoBehaviour {
 
 		gameSceneController = FindObjectOfType<GameSceneController>();
 
-		string str = gameObject.name;
-		string[] splitstring;
-		splitstring = str.Split('_');
+		string[] splitstring = gameObject.name.Split('_');
 
-		int IntNO=Convert.ToInt16(splitstring[2]);
-		spowningPointIndex=IntNO;
+		spowningPointIndex=Convert.ToInt16(splitstring[2]);
 		playerPos=GameObject.FindGameObjectWithTag("PlayerPosition");
 
 		if(!Constants.isSoundOn())

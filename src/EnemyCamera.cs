@@ -53,9 +53,7 @@ public class EnemyCamera : MonoBehaviour {
 					
 					hit.collider.gameObject.GetComponent<CharacterMovement>().SendMessage("EnemyBloodShow",SendMessageOptions.DontRequireReceiver);
 
-					string str = hit.collider.gameObject.name;
-					string[] splitstring;
-					splitstring = str.Split('_');
+					string[] splitstring = hit.collider.gameObject.name.Split('_');
 					
 					// Coins drop only for enemies whose name starts with "1Enemy".
 					if(splitstring[0] =="1Enemy"){

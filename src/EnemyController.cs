@@ -36,7 +36,7 @@ public class EnemyController : MonoBehaviour {
 	void EnemyIntialize () {
 
 		if (counter < TotalEnemy) { 
-			GameObject enemyObj = Instantiate(enemy_prefab , new Vector3(0, 0, 0), Quaternion.identity) as GameObject;
+			GameObject enemyObj = Instantiate(enemy_prefab , Vector3.zero, Quaternion.identity);
 			enemyObj.transform.localScale = Vector3.one;
 			enemyObj.transform.localEulerAngles = new Vector3( 0f , -170f , 0f );
 			enemyObj.transform.position = EnemyAttachPos[counter].transform.position; 

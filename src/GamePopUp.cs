@@ -57,7 +57,7 @@ public class GamePopUp : MonoBehaviour {
 
 		// Spawns 11 coins (0..10 inclusive), all at the hit transform's local position.
 		for (int i =0; i<= 10 ; i++) { 
-			GameObject coin_obj = Instantiate (coin_Prefab, transform.position, transform.rotation) as GameObject;
+			GameObject coin_obj = Instantiate (coin_Prefab, transform.position, transform.rotation);
 			coin_obj.transform.localPosition=hitPoint.localPosition;
 		}
 		
@@ -125,7 +125,7 @@ public class GamePopUp : MonoBehaviour {
 	/// </summary>
 	private void PopUpShow( GameObject PopUpName )
 	{
-		GameObject popUpObj = Instantiate (PopUpName, transform.position, transform.rotation) as GameObject;
+		GameObject popUpObj = Instantiate (PopUpName, transform.position, transform.rotation);
 		popUpObj.transform.SetParent (gameObject.transform, false);
 		if (gameSceneController != null)
 		{

@@ -39,7 +39,7 @@ public class GameSceneController : MonoBehaviour {
 		EnemyController.TotalEnemyLive = enemiesInWave;
 		EnemyController.EnemyGenerateSpeed = enemyGenerateSpeed;
 		WavesCounter = enemiesInWave;
-		GameObject controllerObj = Instantiate (enemyController, new Vector3 (0, 0, 0), Quaternion.identity) as GameObject;
+		GameObject controllerObj = Instantiate (enemyController, Vector3.zero, Quaternion.identity);
 		controllerObj.GetComponent<EnemyController> ().enemy_prefab = waveEnemies [waveNo++];
 	}
 

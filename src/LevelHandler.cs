@@ -24,7 +24,7 @@ public class LevelHandler : MonoBehaviour {
 			if (!busy [i]) {
 				busy [i] = true;
 				GameObject civilian = civilians [Random.Range (0, civilians.Length)];
-				GameObject civilianObj = Instantiate (civilian, spowningPoints [i].position, Quaternion.identity) as GameObject;
+				GameObject civilianObj = Instantiate (civilian, spowningPoints [i].position, Quaternion.identity);
 				civilianObj.name = civilian.name + "_" + i;
 				return;
 			}
