@@ -17,7 +17,7 @@ public class CharacterMovement : MonoBehaviour {
 	float speed = 1.0f;
 	bool  isEnemyMove =true;
 	public Texture [] EnemyTexture2;
-	float nextTime=1f;
+	float fireInterval=1f;
 	public GameObject EnemyBody;
 	public GameObject EnemyBlood;
 	public AudioClip special_Clip;
@@ -34,7 +34,7 @@ public class CharacterMovement : MonoBehaviour {
 	public AudioClip[] fireSounds;
 	int fireSoundIndex;
 
-	float currentTime;
+	float lastFireTime;
 
 	bool  isDied=false;
 	/// <summary>
@@ -43,7 +43,7 @@ public class CharacterMovement : MonoBehaviour {
 	/// </summary>
 	void  Start (){
 
-		currentTime = Time.time;
+		lastFireTime = Time.time;
 		// The fire sound is chosen once per enemy and reused for every shot.
 		fireSoundIndex = Random.Range(0, fireSounds.Length);
 		homove=GetComponent<hoMove>();
@@ -131,16 +131,16 @@ public class CharacterMovement : MonoBehaviour {
 		}
 	}
 	/// <summary>
-	/// Throttles fire to one shot per nextTime (1 s) and never fires once the enemy has died.
+	/// Throttles fire to one shot per fireInterval (1 s) and never fires once the enemy has died.
 	/// </summary>
 	public void  BulletInstantiate (){
 
 		if(isDied==true)
 			return ;
 
-		if (Time.time > currentTime + nextTime)
+		if (Time.time > lastFireTime + fireInterval)
 		{
-			currentTime = Time.time;
+			lastFireTime = Time.time;
 			if (Constants.isSoundOn())
 			{
 				GetComponent<AudioSource>().PlayOneShot(fireSounds[fireSoundIndex]);

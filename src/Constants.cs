@@ -54,16 +54,16 @@ public static class Constants  {
 	/// <summary>
 	/// Same clamped add for medikits, with the count floored at zero.
 	/// </summary>
-	public static void SetTotalMediPack(int newCash){
+	public static void SetTotalMediPack(int newMediPack){
 		
-		int cash = GetTotalMediPack ();
-		cash += newCash ;
+		int mediPack = GetTotalMediPack ();
+		mediPack += newMediPack ;
 		
-		if (cash < 0) {
-			cash = 0;
+		if (mediPack < 0) {
+			mediPack = 0;
 		}	
 		
-		PlayerPrefs.SetInt("TotalMediPack",cash);
+		PlayerPrefs.SetInt("TotalMediPack",mediPack);
 	}
 	
 	public static int GetTotalMediPack(){

@@ -7,7 +7,7 @@ public class EnemyCamera : MonoBehaviour {
 	public GameObject cross_hair;
 	public Camera uiCamera;
 
-	int fireRate;
+	int damageRate;
 
 	public static bool isfirePressed = false;
 
@@ -15,19 +15,19 @@ public class EnemyCamera : MonoBehaviour {
 	void Start () {
 		playerController = GameObject.FindGameObjectWithTag("Player1").GetComponent<PlayerController>();
 		isfirePressed = false;
-		SetFireRateToKillEnemy ();
+		SetDamageRateToKillEnemy ();
 	}
 
 	/// <summary>
 	/// Damage per hit: gun 0 does 20, any other gun 35, so four or three hits take 100 health.
 	/// </summary>
-	private void SetFireRateToKillEnemy()
+	private void SetDamageRateToKillEnemy()
 	{
 		int selectedGun = Singleton<GameController>.Instance.SelectedGun;
 		if (selectedGun == 0) {
-			fireRate = 20;
+			damageRate = 20;
 		} else {
-			fireRate = 35;
+			damageRate = 35;
 		}
 	}
 
@@ -49,7 +49,7 @@ public class EnemyCamera : MonoBehaviour {
 				// Hits do not count while reloading.
 				if(hit.collider.gameObject.tag == "Enemy" && !playerController.IsReload)
 				{
-					hit.collider.gameObject.GetComponent<CharacterMovement>().SendMessage("Update_EnemyHealth",fireRate,SendMessageOptions.DontRequireReceiver);
+					hit.collider.gameObject.GetComponent<CharacterMovement>().SendMessage("Update_EnemyHealth",damageRate,SendMessageOptions.DontRequireReceiver);
 					
 					hit.collider.gameObject.GetComponent<CharacterMovement>().SendMessage("EnemyBloodShow",SendMessageOptions.DontRequireReceiver);
 
@@ -57,7 +57,7 @@ public class EnemyCamera : MonoBehaviour {
 					
 					// Coins drop only for enemies whose name starts with "1Enemy".
 					if(splitstring[0] =="1Enemy"){
-						StartCoroutine(CoinsShow1(hit.collider.transform));
+						StartCoroutine(CoinsShow(hit.collider.transform));
 					}
 				}
 				
@@ -77,7 +77,7 @@ public class EnemyCamera : MonoBehaviour {
 		}
 	}
 	
-	IEnumerator CoinsShow1(Transform hitPos){
+	IEnumerator CoinsShow(Transform hitPos){
 		
 		yield return new WaitForSeconds (1.0f);
 		FindObjectOfType<GamePopUp>().CoinShow(hitPos);

@@ -13,9 +13,9 @@ public class GamePopUp : MonoBehaviour {
 
 	public GameObject LevelCompletetionFire;
 
-	bool OncePlay=true;
+	bool canShowMsgOrClear=true;
 
-	bool OncePlay1=true;
+	bool canShowGameOver=true;
 
 	public GameObject coin_Prefab;
 
@@ -39,11 +39,11 @@ public class GamePopUp : MonoBehaviour {
 	public void CivilianKillToShowMsg () {
 		
 
-		if(OncePlay==true)
+		if(canShowMsgOrClear==true)
 		{
 			print("pop up show ");
 			PopUpShow(MsgPanel);
-			OncePlay=false;
+			canShowMsgOrClear=false;
 		}
 	}
 	public void  CoinShow ( Transform pos  ){
@@ -64,7 +64,7 @@ public class GamePopUp : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Time is stopped before the pop-up; OncePlay1 makes sure the game over panel appears only
+	/// Time is stopped before the pop-up; canShowGameOver makes sure the game over panel appears only
 	/// once.
 	/// </summary>
 	public void GameOver () {
@@ -72,10 +72,10 @@ public class GamePopUp : MonoBehaviour {
 		
 		Time.timeScale = 0;
 
-		if(OncePlay1==true)
+		if(canShowGameOver==true)
 		{
 			PopUpShow(gameOver);
-			OncePlay1 = false;
+			canShowGameOver = false;
 		}
 		// Analytics are only logged when the integration manager exists.
 		if (IntegrationManager.Instance != null) {
@@ -103,16 +103,16 @@ public class GamePopUp : MonoBehaviour {
 
 	}
 	/// <summary>
-	/// OncePlay is also cleared after a civilian kill, so in that case game over is shown instead
+	/// canShowMsgOrClear is also cleared after a civilian kill, so in that case game over is shown instead
 	/// of level clear.
 	/// </summary>
 	void Delay_GameClear ()
 	{
 
 		Time.timeScale = 0;
-		if (OncePlay == true) {
+		if (canShowMsgOrClear == true) {
 			PopUpShow (gameClear);
-			OncePlay = false;
+			canShowMsgOrClear = false;
 			if (IntegrationManager.Instance != null) {
 				IntegrationManager.Instance.Analytics.LogScreen ("GameClear");
 			}
@@ -123,9 +123,9 @@ public class GamePopUp : MonoBehaviour {
 	/// <summary>
 	/// Spawns the pop-up under this canvas, keeping its local layout, and disables the player.
 	/// </summary>
-	private void PopUpShow( GameObject PopUpName )
+	private void PopUpShow( GameObject popUp )
 	{
-		GameObject popUpObj = Instantiate (PopUpName, transform.position, transform.rotation);
+		GameObject popUpObj = Instantiate (popUp, transform.position, transform.rotation);
 		popUpObj.transform.SetParent (gameObject.transform, false);
 		if (gameSceneController != null)
 		{
